@@ -1,5 +1,5 @@
-// Plays the engine's part for the game: builds each scene's objects when it loads, runs frames, and
-// turns lines read from standard input into clicks, key presses and collisions.
+// Plays the engine's part: builds each scene when it loads, runs frames, and turns input lines into
+// clicks, key presses and collisions.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public static class Host
 {
     const float FrameSeconds = 0.02f;
-    static readonly string[] Switched = { "Loading", "PopUp", "PopUp2", "PausePanel", "LevelCompPanel", "LevelFailPanel",
+    static readonly string[] Switched = { "PopUp", "PopUp2", "PausePanel", "LevelCompPanel", "LevelFailPanel",
         "Warning", "Rain", "Directional Light", "DummyTruck", "Truck" };
 
     public static void Main()
@@ -120,7 +120,6 @@ public static class Host
         buttons.WispySkyboxMat = new Material { name = "WispySkybox" };
         buttons.SkyEarlyDusk = new Material { name = "SkyEarlyDusk" };
         buttons.Rain = Make("Rain", false);
-        buttons.Loading = Make("Loading", false, canvas);
         buttons.PausePanel = Make("PausePanel", false, canvas);
         buttons.PopUp = Make("PopUp", false, canvas);
         buttons.PopUp2 = Make("PopUp2", false, canvas);

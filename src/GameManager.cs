@@ -1,9 +1,13 @@
+using UnityEngine;
+
 /// <summary>
-/// Choices that outlive scene loads: Mode from ModeSelection and Controls from the steering buttons.
+/// Outlives scene loads: holds the chosen Mode and Controls, and runs the ad waits a load would stop.
 /// </summary>
-public class GameManager
+public class GameManager : MonoBehaviour
 {
-    public static readonly GameManager Instance = new GameManager();
+    public static readonly GameManager Instance = new GameObject("GameManager").AddComponent<GameManager>();
+
+    static GameManager() { DontDestroyOnLoad(Instance.gameObject); }
 
     public int Mode;
     public int Controls;

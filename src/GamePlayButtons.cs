@@ -139,7 +139,7 @@ public class GamePlayButtons : MonoBehaviour
         Time.timeScale = 1;
         Application.LoadLevel("MainMenu");
 
-        StartCoroutine(ShowAd());
+        GameManager.Instance.StartCoroutine(ShowAd());
     }
 
     public void OKBtn()

@@ -56,7 +56,7 @@ public class LevelsSceneScript : MonoBehaviour {
 	Application.LoadLevel("MainMenu");
 	Loading.SetActive(true);
 	
-	StartCoroutine(ShowAd());
+	GameManager.Instance.StartCoroutine(ShowAd());
 	}
 	
 	IEnumerator ShowAd()

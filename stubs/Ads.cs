@@ -1,5 +1,5 @@
-// Plain stand-ins for the ad services (Unity Ads, Chartboost, AdMob), which are not rebuilt: no ad is
-// fetched; each prints what a player would see.
+// Plain stand-ins for the ad services (Unity Ads, Chartboost, AdMob): no ad is fetched; each
+// prints what a player would see.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -8,7 +8,7 @@ namespace UnityEngine.Advertisements
 {
     public static class Advertisement
     {
-        public static bool ready = true; // set by the host or a test
+        public static bool ready = true; // set by a test
         public static bool IsReady() => ready;
         public static void Show() => Console.WriteLine("Unity ad shown");
     }

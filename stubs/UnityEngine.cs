@@ -48,7 +48,8 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool started;
-        public void StartCoroutine(IEnumerator routine) => Engine.Run(routine);
+        public void StartCoroutine(IEnumerator routine) => Engine.Run(this, routine);
+        public static void DontDestroyOnLoad(GameObject target) => Engine.kept.Add(target);
         public static void print(object message) => Console.WriteLine(message);
     }
 
@@ -135,15 +136,16 @@ namespace UnityEngine
         public static readonly List<GameObject> objects = new List<GameObject>();
         public static Action<string> onLoad;
         public static bool quit;
+        internal static readonly List<GameObject> kept = new List<GameObject>();
 
-        class Routine { public IEnumerator steps; public float wait; public int frame; }
+        class Routine { public MonoBehaviour owner; public IEnumerator steps; public float wait; public int frame; }
         static readonly List<Routine> routines = new List<Routine>();
 
         public static void Press(KeyCode key) => Input.pressed = key;
 
-        internal static void Run(IEnumerator steps)
+        internal static void Run(MonoBehaviour owner, IEnumerator steps)
         {
-            var routine = new Routine { steps = steps };
+            var routine = new Routine { owner = owner, steps = steps };
             routines.Add(routine);
             Step(routine);
         }
@@ -161,8 +163,8 @@ namespace UnityEngine
         {
             if (Application.isLoadingLevel)
             {
-                objects.Clear();
-                routines.Clear();
+                objects.RemoveAll(o => !kept.Contains(o));
+                routines.RemoveAll(r => !kept.Contains(r.owner.gameObject));
                 Application.loadedLevelName = Application.pending;
                 Application.pending = null;
                 onLoad(Application.loadedLevelName);
@@ -181,7 +183,7 @@ namespace UnityEngine
             foreach (var script in scripts.Where(s => s.started && Live(s)))
                 Call(script, "Update");
 
-            // A routine resumes from the frame after it yielded. The margin absorbs float sums of frames.
+            // A routine resumes from the frame after it yielded; the margin absorbs float sums.
             foreach (var routine in routines.ToList())
                 if (routine.frame < Time.frameCount && (routine.wait -= Time.deltaTime) < 1e-4f)
                     Step(routine);
