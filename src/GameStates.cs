@@ -6,7 +6,7 @@ public class GameStates : MonoBehaviour
     public GameObject LevelCompPanel;
     public GameObject LevelFailPanel;
 	
-    int counter1;
+    int saveCount;
 
     // Use this for initialization
     void Start()
@@ -24,7 +24,7 @@ public class GameStates : MonoBehaviour
 
     public void LevelComplete()
     {
-        StartCoroutine(Waittocomplete());
+        StartCoroutine(WaitToComplete());
     }
 
     public void LevelFail()
@@ -37,7 +37,7 @@ public class GameStates : MonoBehaviour
     /// <summary>
     /// WaitForSeconds runs on scaled time, so a pause during these 2 seconds holds the panel back.
     /// </summary>
-    IEnumerator Waittocomplete()
+    IEnumerator WaitToComplete()
     {
 		yield return new WaitForSeconds(2);
 		 Time.timeScale = 0;
@@ -45,7 +45,7 @@ public class GameStates : MonoBehaviour
         LevelCompPanel.SetActive(true);
 		
 		// Saves progress once per scene even if LevelComplete fires again.
-		if(counter1 == 0)
+		if(saveCount == 0)
 		{
 		
 		// "opl" only rises. Finishing build index 5 with opl 3 stores 5.
@@ -54,7 +54,7 @@ public class GameStates : MonoBehaviour
 		PlayerPrefs.SetInt("opl", Application.loadedLevel);
 		}
 		
-		 counter1 = 1;
+		 saveCount = 1;
 		
 		}
     }
