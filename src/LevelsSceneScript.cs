@@ -19,9 +19,9 @@ public class LevelsSceneScript : MonoBehaviour {
 		
 		// Buttons 0 through opl are unlocked, so opl 3 opens four. An opl at or beyond
 		// levels.Length throws.
-		int a = (PlayerPrefs.GetInt("opl"));
+		int opl = PlayerPrefs.GetInt("opl");
 	
-		for (int i=0;i<=a;i++)
+		for (int i=0;i<=opl;i++)
 		{
 		
 		levels[i].GetComponent<Button>().interactable = true;
@@ -44,10 +44,10 @@ public class LevelsSceneScript : MonoBehaviour {
 	
 	}
 	
-	public void Levels(int a)
+	public void Levels(int buildIndex)
 	{
-	// a is a build index set on each button.
-	Application.LoadLevel(a);
+	// Set on each button.
+	Application.LoadLevel(buildIndex);
 	Loading.SetActive(true);
 	}
 	
